@@ -20,7 +20,7 @@ namespace LineCounterAddin.Metrics.TypeMemberVolume
 				ProgressChanged(this, new MetricsProgressEventArgs(max, cur));
 		}
 
-		public void GetherMetrics(Solution2 solution)
+		public void GatherMetrics(Solution2 solution)
 		{
 			int numProjects = 0;
 			int curProject = 0;
@@ -43,6 +43,7 @@ namespace LineCounterAddin.Metrics.TypeMemberVolume
 				//for a list of langauge constants
 				if(proj.CodeModel.Language == CodeModelLanguageConstants.vsCMLanguageCSharp)
 				{
+					GatherTMVFromProject(proj);
 				}
 			}
 		}
@@ -54,7 +55,7 @@ namespace LineCounterAddin.Metrics.TypeMemberVolume
 
 		public void GatherMetrics(ProjectItem item)
 		{
-			throw new Exception("The method or operation is not implemented.");
+			GatherTMVFromProjectItem(item);
 		}
 
 		public Form DetailsForm
@@ -91,10 +92,32 @@ namespace LineCounterAddin.Metrics.TypeMemberVolume
 
 		private void GatherTMVFromProject(Project project)
 		{
+			foreach(ProjectItem item in project.ProjectItems)
+				GatherTMVFromProjectItem(item);
 		}
 
 		private void GatherTMVFromProjectItem(ProjectItem item)
 		{
+			if(item.FileCodeModel != null)
+				GatherTMVFromCodeElements(item.FileCodeModel.CodeElements);
+
+			foreach(ProjectItem subItem in item.ProjectItems)
+				GatherTMVFromProjectItem(subItem);
+		}
+
+		private void GatherTMVFromCodeElements(CodeElements elements)
+		{
+			foreach(CodeElement element in elements)
+			{
+				CodeType type = element as CodeType;
+				if(type != null)
+				{
+					m_factor.Types++;
+					m_factor.Members += type.Members.Count;
+				}
+				else
+					GatherTMVFromCodeElements(element.Children);
+			}
 		}
 
 	}
