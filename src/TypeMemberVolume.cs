@@ -41,7 +41,7 @@ namespace LineCounterAddin.Metrics.TypeMemberVolume
 
 				//See http://msdn.microsoft.com/library/en-us/vsintro7/html/vxgrfCodeModelLanguageConstants.asp
 				//for a list of langauge constants
-				if(proj.CodeModel.Language == CodeModelLanguageConstants.vsCMLanguageCSharp)
+				if(proj.CodeModel != null && proj.CodeModel.Language == CodeModelLanguageConstants.vsCMLanguageCSharp)
 				{
 					GatherTMVFromProject(proj);
 				}

@@ -1,4 +1,4 @@
-// Stands in for Visual Studio and for the add-in that hosts the metric; README.md tells its arguments.
+// Stands in for Visual Studio and for the add-in that hosts the metric.
 using System;
 using System.Linq;
 using EnvDTE;
@@ -22,6 +22,8 @@ class VisualStudio
 
 	static Project MakeProject(string arg)
 	{
+		if(arg == "-")
+			return new Mock<Project>().Object;
 		string[] parts = arg.Split(':');
 		string language = parts[0] == "cs" ? CodeModelLanguageConstants.vsCMLanguageCSharp : parts[0];
 		CodeElement[] types = parts[1].Split(',').Select(count =>
